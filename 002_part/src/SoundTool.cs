@@ -5,8 +5,8 @@ using UnityEngine;
 /// otherwise they stay null.
 /// </summary>
 public static class SoundTool {
-	static AudioSource sourceBGM;
-	static AudioSource sourceSE;
+	public static AudioSource sourceBGM;
+	public static AudioSource sourceSE;
 	
 	private static float mGlobalVolume = 1.0f;
 

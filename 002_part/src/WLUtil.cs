@@ -50,6 +50,17 @@ public class WLUtil : MonoBehaviour
 		{
 			Application.Quit();
 		}
+
+		if(isFadingBGM)
+		{
+			sourceBGM.volume -= fadeBGMVolume * Time.deltaTime;
+			if(sourceBGM.volume <= 0)
+			{
+				sourceBGM.volume = 0;
+				sourceBGM.Stop();
+				isFadingBGM = false;
+			}
+		}
 	}
 
 	/// <summary>
@@ -287,7 +298,7 @@ public class WLUtil : MonoBehaviour
 
 	}
 	
-	public void playSE(eSE i,bool loop)
+	public void playSE(eSE i,bool loop=false)
 	{
 		if(loop)
 		{
@@ -303,9 +314,17 @@ public class WLUtil : MonoBehaviour
 		sourceSE.Play();
 	}
 	
+	/// <summary>
+	/// From the call on, the BGM's volume falls to 0 over one second of frames, then the BGM stops.
+	/// </summary>
 	public void fadeOutBGM()
 	{
+		fadeBGMVolume = sourceBGM.volume;
+		isFadingBGM = true;
 	}
+
+	float fadeBGMVolume;
+	bool isFadingBGM;
 	
 
 	int activeID;
