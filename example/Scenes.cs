@@ -86,7 +86,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>The card game: WLControl with its 14 scene slots, and everything the scenes are given.</summary>
-	public static void BuildCards()
+	public static WLControl BuildCards()
 	{
 		var util = new GameObject("wlUtil").AddComponent<WLUtil>();
 		WLTracker tracker = Add<WLTracker>(Node("tracker", null, 0, 0, 0));
@@ -140,6 +140,7 @@ public static partial class Scenes
 		gui.cameraPlane = Quad("cameraPlane", null, 0, 0, 1024, 768, 300);
 		gui.sdk = Add<metaioSDK>(Node("sdk", null, 0, 0, 0));
 		gui.isShowBack = gui.isShowBG = gui.isShowMarker = true;
+		return control;
 	}
 
 	static BitClick Click(Transform t)
@@ -264,13 +265,14 @@ public static partial class Scenes
 		game.s3_parent = Node("s3_parent", scene, 0, 0, 0);
 		game._heart = MakeHeart(scene);
 		game._score = MakeScore("_score", scene, 350, 330);
-		// Waves enter on the left and cross to the right.
+		// Waves enter on the left and cross to the right, enemies at y 0 and 150, food at -150 and 0; some waves
+		// shift them up to 300 up or down, all within the screen.
 		Vector3 across = new Vector3(3000, 0, 0);
 		game.s3_enemy = new[] {
 			Npc("s3_enemy[0]", prefabs, util, -600, 0, 0, across, false).transform,
 			Npc("s3_enemy[1]", prefabs, util, -600, 150, 0, across, true).transform,
 			Npc("s3_enemy[2]", prefabs, util, -600, -150, 1, across, true).transform,
-			Npc("s3_enemy[3]", prefabs, util, -600, 100, 1, across, false).transform };
+			Npc("s3_enemy[3]", prefabs, util, -600, 0, 1, across, false).transform };
 	}
 
 	static void BuildGame2(Transform scene, WLUtil util, Transform prefabs)
@@ -295,11 +297,12 @@ public static partial class Scenes
 		game._parent = Node("_parent", scene, 0, 0, 0);
 		game._heart = MakeHeart(scene);
 		game._score = MakeScore("_score", scene, 350, 330);
-		// Food appears in place, up to 1050 right of and 320 below the prefab.
+		// Food appears in place, 150 to 1050 right of and up to 320 below the prefab: in the lower half, where
+		// the card is kept.
 		game._food = new Transform[3];
 		for (int i = 0; i < 3; i++)
 		{
-			WLNpcControl1 food = Add<WLNpcControl1>(Quad("_food[" + i + "]", prefabs, -600, 150, 80, 80));
+			WLNpcControl1 food = Add<WLNpcControl1>(Quad("_food[" + i + "]", prefabs, -600, 0, 80, 80));
 			food.wlUtil = util;
 			food.collider = new[] { new Rect(0, 0, 80, 80) };
 			if (i == 0) Add<BitRotate>(food.transform);

@@ -106,7 +106,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// The screen as text: a line per active object with an enabled Renderer, a line per GUI label or button
+		/// The screen as text: a line per active object with an enabled Renderer (name,
+		/// world position, texture name, texture offset when not zero, alpha below 1), a line per GUI label or button
 		/// drawn in the last frame, a line per Light.
 		/// </summary>
 		public static string Describe()
@@ -119,6 +120,8 @@ namespace UnityEngine
 				Material m = r.material;
 				text.Append(obj.name + " " + obj.transform.position);
 				if (!(m.mainTexture is null)) text.Append(" " + m.mainTexture.name);
+				if (m.mainTextureOffset.x != 0 || m.mainTextureOffset.y != 0)
+					text.Append(" offset (" + Mathf.Format(m.mainTextureOffset.x) + ", " + Mathf.Format(m.mainTextureOffset.y) + ")");
 				if (m.color.a < 1) text.Append(" alpha " + Mathf.Format(m.color.a));
 				text.AppendLine();
 			}

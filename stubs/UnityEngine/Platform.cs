@@ -29,12 +29,13 @@ namespace UnityEngine
 		/// <summary>This stand-in runs as a desktop player on this machine.</summary>
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
-		/// <summary>Set once Quit was called; the host stops.</summary>
+		/// <summary>Set once Quit was called; the host stops. As Unity does, quitting saves the PlayerPrefs in use.</summary>
 		public static bool quitRequested { get; internal set; }
 
 		public static void Quit()
 		{
 			Console.WriteLine("Quit");
+			PlayerPrefs.SaveOnQuit();
 			quitRequested = true;
 		}
 
@@ -88,6 +89,11 @@ namespace UnityEngine
 			var lines = new List<string>();
 			foreach (var pair in Values) lines.Add(pair.Key + "=" + pair.Value);
 			File.WriteAllLines(path, lines);
+		}
+
+		internal static void SaveOnQuit()
+		{
+			if (values != null) Save();
 		}
 
 		internal static void Forget() { values = null; }

@@ -10,10 +10,11 @@ static class Host
 {
 	public static StringWriter Output;
 
-	public static void Cards()
+	/// <summary>The cards scene; its scenes are reached through the returned WLControl's scenes[].</summary>
+	public static WLControl Cards()
 	{
 		Reset();
-		Scenes.BuildCards();
+		return Scenes.BuildCards();
 	}
 
 	public static void Story()
