@@ -119,11 +119,10 @@ namespace UnityEngine
 			get { return activeSelf && (ownTransform.parent is null || ownTransform.parent.gameObject.activeInHierarchy); }
 		}
 
-		/// <summary>Unity 4: reading gives the state in the hierarchy, writing calls SetActive.</summary>
+		/// <summary>Unity 4: the state in the hierarchy.</summary>
 		public bool active
 		{
 			get { return activeInHierarchy; }
-			set { SetActive(value); }
 		}
 
 		public void SetActive(bool value) { activeSelf = value; }
