@@ -63,7 +63,7 @@ namespace UnityEngine
 				{
 					foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if ((field.Attributes & FieldAttributes.NotSerialized) != 0) continue;
+						if (field.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 						object value = field.GetValue(component);
 						if (value is Array array) value = array.Clone();
 						else if (value is Material m) value = m.Copy();
