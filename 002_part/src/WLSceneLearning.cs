@@ -683,9 +683,9 @@ public class WLSceneLearning : MonoBehaviour, IWLSceneControl {
                 }
             }
         }
-        // Page buttons respond only in the idle states 0, 1 and 2, so no turn can start while a
-        // slide or content change is running.
-        if(learningState <= 2)
+        // Page buttons respond only while the scene runs and in the idle states 0, 1 and 2, so no
+        // turn can start while a slide or content change is running, nor once Home has ended the scene.
+        if(sceneState == 0 && learningState <= 2)
         {
             // A positive choiceCosID means a hover pointer is present. Buttons use a 120 radius,
             // wider than the 80 radius used for quiz options.
@@ -734,6 +734,7 @@ public class WLSceneLearning : MonoBehaviour, IWLSceneControl {
             if(wlUtil.getClickStatus (_objHome) == 1)
             {
                 wlUtil.changeClickImage(_objHome,1);
+                _objHome.SendMessage("notifyReset");
                 onClickButton (0);
             }
             if(wlUtil.getClickStatus (_objPrev) == 1)
