@@ -38,6 +38,13 @@ public static class Program
 			case "tap":
 				Input.AddTouch(new Touch { phase = TouchPhase.Began, position = new Vector2(Num(words[1]), Num(words[2])) });
 				break;
+			case "drag":
+				for (int finger = 0; finger < (words.Length > 3 ? Int(words[3]) : 1); finger++)
+					Input.AddTouch(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(Num(words[1]), Num(words[2])) });
+				break;
+			case "platform":
+				Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), words[1], true);
+				break;
 			case "click":
 				Input.Click(new Vector3(Num(words[1]), Screen.height - Num(words[2]), 0));
 				break;

@@ -103,6 +103,7 @@ namespace UnityEngine
 			Screen.height = 768;
 			Screen.sleepTimeout = 0;
 			Application.quitRequested = false;
+			Application.platform = RuntimePlatform.LinuxPlayer;
 		}
 
 		/// <summary>

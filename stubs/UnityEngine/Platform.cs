@@ -26,8 +26,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		/// <summary>This stand-in runs as a desktop player on this machine.</summary>
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		/// <summary>A desktop player on this machine, unless the host says it runs as a phone.</summary>
+		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 
 		/// <summary>Set once Quit was called; the host stops. As Unity does, quitting saves the PlayerPrefs in use.</summary>
 		public static bool quitRequested { get; internal set; }

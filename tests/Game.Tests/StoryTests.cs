@@ -118,7 +118,7 @@ public class StoryTests
 	}
 
 	[Fact]
-	public void TheMouseOrbitsTheCameraAroundStage0AndZoomsSmoothlyWithinLimits()
+	public void TheMouseAndTouchesOrbitTheCameraAroundStage0AndZoomSmoothlyWithinLimits()
 	{
 		Host.Story();
 		Orbit(1, -100);
@@ -130,6 +130,14 @@ public class StoryTests
 		Assert.Equal(new[] { 0f, 2.95f, -0.52f }, At("cameraPlane"));
 		Orbit(2, -2);
 		Assert.Equal(new[] { 0f, 9.85f, -1.74f }, At("cameraPlane"));
+		// As a phone: one finger orbits (pitch 80 - 0.3 x 100 = 50), two fingers zoom (10 - 0.15 x 40 = 4).
+		Program.Run("platform android");
+		Program.Run("drag 0 100");
+		Host.Wait(1);
+		Assert.Equal(new[] { 0f, 7.66f, -6.43f }, At("cameraPlane"));
+		Program.Run("drag 0 40 2");
+		Host.Wait(1);
+		Assert.Equal(new[] { 0f, 3.06f, -2.57f }, At("cameraPlane"));
 	}
 
 	[Fact]
