@@ -9,11 +9,6 @@ public class CardsTests
 {
 	static bool Shows(string text) { return Engine.Describe().Contains(text); }
 
-	static int Count(string text, string part)
-	{
-		return text.Split(part).Length - 1;
-	}
-
 	[Fact]
 	public void StartFadesInToTheHubWithTheMainMusicOnce()
 	{
@@ -21,7 +16,7 @@ public class CardsTests
 		Host.Wait(4);
 		Assert.True(Shows("_game (-200, 0, 150) _game-1"));
 		Assert.True(Shows("bluePlane (0, 0, 100) bluePlane alpha 0"));
-		Assert.Equal(1, Count(Host.Output.ToString(), "play: MAIN"));
+		Assert.Equal(1, Host.Times("play: MAIN"));
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 	}
 

@@ -6,7 +6,6 @@ public class FactsTests
 {
 	static bool Shows(string text) { return Engine.Describe().Contains(text); }
 	static bool Heard(string clip) { return Host.Output.ToString().Contains("play: " + clip); }
-	static int Times(string text) { return Host.Output.ToString().Split(text).Length - 1; }
 
 	/// <summary>A card kept on a point past buttonCoolDown, then taken away.</summary>
 	static void Dwell(int card, float x, float y)
@@ -45,7 +44,7 @@ public class FactsTests
 		Dwell(2, -420, 300);
 		Host.Wait(4);
 		Assert.True(Shows("_game (-200, 0, 150)"));
-		Assert.Equal(1, Times("onClick Home button"));
+		Assert.Equal(1, Host.Times("onClick Home button"));
 	}
 
 	[Fact]
@@ -75,12 +74,12 @@ public class FactsTests
 		// One Home tap is handled once, and leaves no tap behind for the next visit.
 		Host.TapAt(-420, 300);
 		Host.Wait(6);
-		int selects = Times("play: SELECT");
+		int selects = Host.Times("play: SELECT");
 		Host.TapAt(200, 0);
 		Host.Wait(0.5f);
 		Host.TapAt(250, 200);
 		Host.Wait(4);
-		Assert.Equal(1, Times("onClick Home button"));
-		Assert.Equal(selects + 2, Times("play: SELECT"));
+		Assert.Equal(1, Host.Times("onClick Home button"));
+		Assert.Equal(selects + 2, Host.Times("play: SELECT"));
 	}
 }

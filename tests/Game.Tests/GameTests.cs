@@ -43,7 +43,7 @@ public class GameTests
 		return score;
 	}
 
-	static int Count(string part) { return Host.Output.ToString().Split("play: " + part).Length - 1; }
+	static int Count(string part) { return Host.Times("play: " + part); }
 	static int EmptyHearts() { return Lines("heartTrans[").Count(l => l.EndsWith("emptyImage")); }
 
 	/// <summary>Runs frames until done, at most the given seconds.</summary>

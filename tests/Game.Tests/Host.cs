@@ -36,6 +36,9 @@ static class Host
 
 	public static void Wait(float seconds) { Program.Wait(seconds); }
 
+	/// <summary>How many times the text was printed.</summary>
+	public static int Times(string text) { return Output.ToString().Split(text).Length - 1; }
+
 	/// <summary>Card n seen where it stands at story point (x, y): translation (-x / 1.6, y / 1.6) on the 768-high screen.</summary>
 	public static void CardAt(int n, float x, float y)
 	{
