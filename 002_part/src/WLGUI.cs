@@ -34,8 +34,8 @@ public class WLGUI : MonoBehaviour {
 
 
 		if(isShowBack){
-			// With the back button shown, Escape loads MainMenu; the Escape check at the end still
-			// calls Quit.
+			// With the back button shown, Escape loads MainMenu; the Escape check at the end quits
+			// only when it is hidden.
 			if(GUIUtilities.ButtonWithText(new Rect(Screen.width-200 *SizeFactor, Screen.height-100*SizeFactor, 200 * SizeFactor, 100  * SizeFactor), "Back",null, buttonTextStyle)
 		   				|| (Input.GetKeyDown(KeyCode.Escape))
 					)
@@ -65,7 +65,7 @@ public class WLGUI : MonoBehaviour {
 				sdk.setTrackingConfigurationFromResource(markerFileName[markerID]);
 			}
 		}
-		if(Input.GetKeyDown(KeyCode.Escape))
+		if(!isShowBack && Input.GetKeyDown(KeyCode.Escape))
 			Application.Quit();
 		
 	}

@@ -207,8 +207,7 @@ public class WLSceneGame2 : MonoBehaviour, IWLSceneControl
         wlUtil.setGameScore( 0 ) ;
         // Set above every possible interval, so the first wave comes at once.
         gameCount = 10 ;
-    	// _difficultFactor is not reset here, so a replay keeps the speed reached in the last
-    	// session.
+    	_difficultFactor = 1.0f ;
     	count = pattern = 0 ;
     }
     public void sceneStart()

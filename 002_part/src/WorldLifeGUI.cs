@@ -62,8 +62,8 @@ public class WorldLifeGUI : MonoBehaviour
 
 		if(isShowBack)
 		{
-			// Escape also counts as Back here, but the check at the end of OnGUI quits the app on
-			// that same key.
+			// Escape also counts as Back here; the check at the end of OnGUI quits the app on that
+			// key only when Back is hidden.
 			if (GUIUtilities.ButtonWithText(new Rect(Screen.width - 200 * SizeFactor,Screen.height - 100 * SizeFactor,200 * SizeFactor,100 * SizeFactor),"Back",null,buttonTextStyle) || Input.GetKeyDown(KeyCode.Escape) ) 
 			{
 				// Sets a flag so the menu scene can tell it was reached from the AR scene.
@@ -101,7 +101,7 @@ public class WorldLifeGUI : MonoBehaviour
 			
 		}
 
-		if ( Input.GetKeyDown(KeyCode.Escape)) 
+		if (!isShowBack && Input.GetKeyDown(KeyCode.Escape)) 
 		{
 			Application.Quit();
 		}

@@ -156,9 +156,11 @@ public class CardsTests
 		Assert.True(Shows("button \"Picture\""));
 		Assert.Contains("tracking configuration: TrackingData_PictureMarker.xml", Host.Output.ToString());
 
+		// Escape with Back shown goes back; the overlay quits no more, WLUtil's own Escape still does.
 		Input.PressKey(KeyCode.Escape);
 		Host.Wait(0.1f);
-		Assert.True(Application.quitRequested);
+		Assert.Equal(2, Host.Times("LoadLevel: MainMenu"));
+		Assert.Equal(1, Host.Times("Quit"));
 	}
 
 	[Fact]

@@ -104,6 +104,11 @@ public class StoryTests
 		Host.Wait(0.1f);
 		Assert.Contains("tracking configuration: TrackingData_PictureMarker.xml", Host.Output.ToString());
 		Assert.Contains("LoadLevel: MainMenu", Host.Output.ToString());
+		// Escape with Back shown goes back too, and does not quit.
+		Input.PressKey(KeyCode.Escape);
+		Host.Wait(0.1f);
+		Assert.Equal(2, Host.Times("LoadLevel: MainMenu"));
+		Assert.False(Application.quitRequested);
 	}
 
 	[Fact]
