@@ -85,11 +85,11 @@ public class WLControl : MonoBehaviour {
 			}
 				
 			Color dark=new Color(0f,0f,0f,1f);
-			Color white=new Color(0f,0f,0f,0f);
+			Color clear=new Color(0f,0f,0f,0f);
 			// Timeline: fade to black over 0 to 2 s, swap the active scenes after 1.1 s,
 			// initialise after 1.8 s, fade in over 2 to 4 s, start after 3.2 s.
 			if(transCount<2f){
-				bluePlane.renderer.material.color=Color.Lerp(white,dark,(transCount));
+				bluePlane.renderer.material.color=Color.Lerp(clear,dark,(transCount));
 				if(transCount>1.1f){
 					if(transitionState==0){
 						activeAllChilds(scenes[currentScene],false);
@@ -105,7 +105,7 @@ public class WLControl : MonoBehaviour {
 					transitionState=2;
 				}
 			}else if(transCount<4){
-				bluePlane.renderer.material.color=Color.Lerp(dark,white,(transCount-2));
+				bluePlane.renderer.material.color=Color.Lerp(dark,clear,(transCount-2));
 				if(transCount>3.2f){
 					sceneStart(nextScene);
 					// This leaves state 99, so the fade stops near 3.2 s; the plane may keep a
@@ -138,37 +138,37 @@ public class WLControl : MonoBehaviour {
 	}
 	void scenePreCondition(int newScene){
 		// Values pass from the old scene to the new one before sceneInit, which depends on them.
-		IWLSceneControl dummyScenesControl=currentScenesControl;
+		IWLSceneControl previousScenesControl=currentScenesControl;
 		currentScenesControl = scenes[newScene].GetComponent(typeof(IWLSceneControl)) as IWLSceneControl;
 		
 		if(newScene==1){
 		}else if(newScene==2){
-			currentScenesControl.setSceneValue(0,dummyScenesControl.getSceneValue(1));
+			currentScenesControl.setSceneValue(0,previousScenesControl.getSceneValue(1));
 		}else if(newScene==3){
 			//value 0 is working id
-			currentScenesControl.setSceneValue(0,dummyScenesControl.getSceneValue(0));
-			currentScenesControl.setSceneValue(1,dummyScenesControl.getSceneValue(1));
+			currentScenesControl.setSceneValue(0,previousScenesControl.getSceneValue(0));
+			currentScenesControl.setSceneValue(1,previousScenesControl.getSceneValue(1));
 
-			currentScenesControl.setSceneValue(2,dummyScenesControl.getSceneValue(2));
+			currentScenesControl.setSceneValue(2,previousScenesControl.getSceneValue(2));
 		}
 		else if(newScene==11){
 			if(currentScene==1){
 
 				// Game scenes only take values coming from the hub: the card ID and their own
 				// scene number, which the result scene uses for restart.
-				currentScenesControl.setSceneValue(0,dummyScenesControl.getSceneValue(1));
+				currentScenesControl.setSceneValue(0,previousScenesControl.getSceneValue(1));
 				currentScenesControl.setSceneValue(1,11);
 				
 			}
 		}else if(newScene==12){
 			if(currentScene==1){
 
-				currentScenesControl.setSceneValue(0,dummyScenesControl.getSceneValue(1));
+				currentScenesControl.setSceneValue(0,previousScenesControl.getSceneValue(1));
 				currentScenesControl.setSceneValue(1,12);
 			}
 		}else if(newScene==13){
 			if(currentScene==1){
-				currentScenesControl.setSceneValue(0,dummyScenesControl.getSceneValue(1));
+				currentScenesControl.setSceneValue(0,previousScenesControl.getSceneValue(1));
 				currentScenesControl.setSceneValue(1,13);
 			}
 		}
@@ -176,7 +176,6 @@ public class WLControl : MonoBehaviour {
 		wlUtil.disableBar(999);
 	}
 	void sceneStart(int newScene){
-		IWLSceneControl dummyScenesControl=currentScenesControl;
 		currentScenesControl = scenes[newScene].GetComponent(typeof(IWLSceneControl)) as IWLSceneControl;
 		
 		currentScenesControl.sceneStart();

@@ -188,12 +188,12 @@ public class WLUtil : MonoBehaviour
 
 	public bool setHurtState(int index)
 	{
-		bool isSuccessed = tracker.setHurtState(index);
-		if(isSuccessed)
+		bool isSucceeded = tracker.setHurtState(index);
+		if(isSucceeded)
 		{
 			playSE(eSE.GAME_HURT,false);
 		}
-		return isSuccessed;
+		return isSucceeded;
 	}
 
 	

@@ -46,9 +46,9 @@ public class birdControl : MonoBehaviour {
 	}
 
 	Vector3 _curStartPos = new Vector3(0, 0, 0);
-	Vector3 _curTaregtPos = new Vector3(150, 0, 0);
+	Vector3 _curTargetPos = new Vector3(150, 0, 0);
 	Vector3 _nextStartPos = new Vector3(-150, 0, 0);
-	Vector3 _nextTaregtPos = new Vector3(0, 0, 0);
+	Vector3 _nextTargetPos = new Vector3(0, 0, 0);
 	// Update is called once per frame
 	void Update () {
 		if(stageState == 0)
@@ -56,9 +56,9 @@ public class birdControl : MonoBehaviour {
 			// Stages only advance while the marker is tracked; a lost marker pauses progress but
 			// not the slide in state 99.
 			if( tracker.isCosIDEnabled(workingCosID) ){
-				Vector3 listerPos = tracker.getCosIDPos(workingCosID);
+				Vector3 markerPos = tracker.getCosIDPos(workingCosID);
 
-				float distance = Vector3.Distance(listerPos, s0_camara.position);
+				float distance = Vector3.Distance(markerPos, s0_camara.position);
 				
 
 				// 40 is in the same world units as the tracker positions, which have a fixed z of
@@ -73,9 +73,9 @@ public class birdControl : MonoBehaviour {
 		{
 
 			if( tracker.isCosIDEnabled(workingCosID) ){
-				Vector3 listerPos = tracker.getCosIDPos(workingCosID);
+				Vector3 markerPos = tracker.getCosIDPos(workingCosID);
 
-				float distance = Vector3.Distance(listerPos, s1_obj.position);
+				float distance = Vector3.Distance(markerPos, s1_obj.position);
 				if(distance < 40){
 					stateTransition(2);
 				}
@@ -84,7 +84,7 @@ public class birdControl : MonoBehaviour {
 		else if(stageState == 2)
 		{
 			if( tracker.isCosIDEnabled(workingCosID) ){
-				Vector3 listerPos = tracker.getCosIDPos(workingCosID);
+				Vector3 markerPos = tracker.getCosIDPos(workingCosID);
 				// Stays true only if no object is left with state 1, so stage 2 ends after the
 				// last one is hidden.
 				bool endFlag = true;
@@ -94,7 +94,7 @@ public class birdControl : MonoBehaviour {
 					if(s2_objState[i] == 1 )
 					{
 						endFlag = false;
-						float distance = Vector3.Distance(listerPos, s2_rotateObj[i].position);
+						float distance = Vector3.Distance(markerPos, s2_rotateObj[i].position);
 						if(distance < 25)
 						{
 							enableRenderingChilds(s2_rotateObj[i], false);
@@ -117,13 +117,13 @@ public class birdControl : MonoBehaviour {
 			// Both stages hold still for one second before sliding.
 			if(waitTime > 1)
 			{
-				stages[_curState].position = Vector3.Lerp(stages[_curState].position, _curTaregtPos, Time.deltaTime * 1);
+				stages[_curState].position = Vector3.Lerp(stages[_curState].position, _curTargetPos, Time.deltaTime * 1);
 
 
-				stages[_nextState].position = Vector3.Lerp(stages[_nextState].position, _nextTaregtPos, Time.deltaTime * 1);
+				stages[_nextState].position = Vector3.Lerp(stages[_nextState].position, _nextTargetPos, Time.deltaTime * 1);
 				// Lerp by deltaTime only approaches the target, so the slide is ended by a 0.5
 				// threshold and then snapped.
-				if(Vector3.Distance(stages[_nextState].position, _nextTaregtPos) < 0.5)
+				if(Vector3.Distance(stages[_nextState].position, _nextTargetPos) < 0.5)
 				{
 					statePostTransition();
 				}
@@ -178,7 +178,7 @@ public class birdControl : MonoBehaviour {
 		enableRenderingChilds(stages[_curState], false);
 		stages[_curState].position = _curStartPos;
 
-		stages[_nextState].position = _nextTaregtPos;
+		stages[_nextState].position = _nextTargetPos;
 
 
 		stageState = _nextState;
@@ -186,9 +186,9 @@ public class birdControl : MonoBehaviour {
 
 	void enableRenderingChilds(Transform obj, bool enable)
 	{
-		foreach(Renderer trans in obj.GetComponentsInChildren<Renderer>() ) 
+		foreach(Renderer component in obj.GetComponentsInChildren<Renderer>() ) 
 		{
-			trans.enabled = enable;
+			component.enabled = enable;
 		}
 	}
 
