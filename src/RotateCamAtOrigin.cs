@@ -22,7 +22,7 @@ public partial class RotateCamAtOrigin : UnityEngine.MonoBehaviour
 		position = UnityEngine.Vector3.zero;
 	}
 
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		Distance = UnityEngine.Mathf.Clamp(Distance, DistanceMin, DistanceMax);
 		// Stores the clamped value so that Reset returns to a distance that is inside the limits.
@@ -30,7 +30,7 @@ public partial class RotateCamAtOrigin : UnityEngine.MonoBehaviour
 		Reset();
 	}
 
-	public virtual new void LateUpdate()
+	public virtual void LateUpdate()
 	{
 		// Without a target there is nothing to orbit or look at, so the camera stays where it is.
 		if (TargetLookAt == null)

@@ -35,7 +35,7 @@ public static class SoundTool {
 			sourceBGM.clip=clip;
 			// The Play methods divide volume by 10, while the setVolume methods divide by 100, so
 			// the two scales are different.
-			sourceBGM.volume=(float)volume/10f;
+			sourceBGM.volume=volume/10f;
 			sourceBGM.Play();
 			return sourceBGM;
 		}
@@ -52,7 +52,7 @@ public static class SoundTool {
 			sourceSE.loop=false;
 
 			sourceSE.clip=clip;
-			sourceSE.volume=(float)volume/10f;
+			sourceSE.volume=volume/10f;
 			sourceSE.Play();
 			return sourceSE;
 		}

@@ -123,13 +123,11 @@ public class WLNpcControl : MonoBehaviour
 					{
 						Destroy(gameObject);
 					}
-					Vector3 posTemp = transform.localPosition;
-					if(posTemp.x > 1000) 
+					if(transform.localPosition.x > 1000) 
 					{
 						Destroy(gameObject);
 					}
-					posTemp = transform.localPosition;
-					if(posTemp.y < -1000) 
+					if(transform.localPosition.y < -1000) 
 					{
 						Destroy(gameObject);
 					}
@@ -170,10 +168,9 @@ public class WLNpcControl : MonoBehaviour
 			transform.localScale = transform.localScale * 0.92f;
 			
 			transform.RotateAroundLocal(Vector3.forward , Time.deltaTime * 20);
-			Vector3 posTemp = transform.localScale;
 			
 			
-			if(posTemp.x < 0.01f) 
+			if(transform.localScale.x < 0.01f) 
 			{
 				Destroy(gameObject);
 			}

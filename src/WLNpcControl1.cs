@@ -111,10 +111,9 @@ public class WLNpcControl1 : MonoBehaviour
 			transform.localScale = transform.localScale * 0.92f;
 			
 			transform.RotateAroundLocal(Vector3.forward , Time.deltaTime * 20);
-			Vector3 posTemp = transform.localScale;
 			
 			
-			if(posTemp.x < 0.01f) 
+			if(transform.localScale.x < 0.01f) 
 			{
 				Destroy(gameObject);
 			}

@@ -77,7 +77,7 @@ public class WLTracker : MonoBehaviour {
 				
 				// Adds a 3-degree turn about world Y after the marker's rotation is applied each
 				// frame.
-				objects[i].RotateAround(new Vector3(0,1,0),3.0f);
+				objects[i].RotateAround(Vector3.up,3.0f);
 
 				Vector3 posTemp = new Vector3();
 

@@ -180,10 +180,8 @@ public class WLUtil : MonoBehaviour
 		storyObjPos.z = 0.0f;
 
 
-		float disTemp = Vector3.Distance(cosIDPos,storyObjPos);
-
 		// Dividing by the screen factor gives the distance in pixels of a 768-pixel-high screen.
-		return disTemp / screenFactor;
+		return Vector3.Distance(cosIDPos,storyObjPos) / screenFactor;
 	}
 
 	public bool setHurtState(int index)

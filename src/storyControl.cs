@@ -16,7 +16,7 @@ public class storyControl : MonoBehaviour {
 		// at 1.
 		for(int i = 0; i <= movingSize; i++)
 		{
-			state[i] = (int)0;
+			state[i] = 0;
 		}
 	}
 	
@@ -33,8 +33,7 @@ public class storyControl : MonoBehaviour {
 			
 			if(state[i] == 0) // 마커가 인식되지 않을 때
 			{
-				Vector3 pos = moveObjs[i].position; // 새로운 벡터 생성, 개수만큼의 인식되지 않는 마커
-				if(pos.x > minX) // 마커의 포지션 x 값이 minX(-130) 보다 크면
+				if(objPos.x > minX) // 마커의 포지션 x 값이 minX(-130) 보다 크면
 				{
 					// objPos에 마커의 x값 + 시간 X * -20 시간에 따라서 프레임 상관없이 -20 
 					objPos.x += Time.deltaTime * -20;
@@ -45,8 +44,7 @@ public class storyControl : MonoBehaviour {
 			}
 			else
 			{
-				Vector3 pos = moveObjs[i].position; // 인식된 마커의 포지션 값을 새로운 벡터 pos에 할당
-				if(pos.x < maxX) 
+				if(objPos.x < maxX) 
 				{
 					objPos.x += Time.deltaTime * 20;
 					moveObjs[i].position = objPos;
@@ -62,7 +60,6 @@ public class storyControl : MonoBehaviour {
 				// forward again.
 				if(angle.y > 15f)
 				{
-					angle = moveObjs[i].eulerAngles;
 					if(angle.y < 100f)
 					{
 						rotateFlag = 1;
@@ -70,10 +67,9 @@ public class storyControl : MonoBehaviour {
 				}
 
 				
-				angle = moveObjs[i].eulerAngles;
 				if(angle.y < 330f)
 				{
-					if(moveObjs[i].eulerAngles.y > 100f)
+					if(angle.y > 100f)
 					{
 						rotateFlag = 0;
 					}

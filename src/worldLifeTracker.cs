@@ -86,7 +86,7 @@ public class worldLifeTracker : MonoBehaviour {
 			return objects[index].transform.position;
 		}
 		
-		return new Vector3(0, 0, 0);
+		return Vector3.zero;
 		
 	}
 }
