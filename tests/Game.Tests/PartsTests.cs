@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J17–J19's parts on their own objects, run by the engine loop: headline item, SoundTool, decorations.</summary>
+/// <summary>The helper parts on their own objects, run by the engine loop: headline item, SoundTool, decorations.</summary>
 public class PartsTests
 {
 	static void Ticks(int n, float dt)

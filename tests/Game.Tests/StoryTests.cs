@@ -3,7 +3,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The story scene's jobs J12–J16 and ImageBuilder, played through the example's scene.</summary>
+/// <summary>The story scene and ImageBuilder, played through the example's scene.</summary>
 public class StoryTests
 {
 	/// <summary>Card n seen at translation (x, y): in the story it stands at (x, y, 150).</summary>
